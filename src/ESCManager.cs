@@ -33,8 +33,10 @@ public class ESCManager : MonoBehaviour
 
     public void ResumeButton()
     {
-        // Restores normal time so the game runs again after closing the menu.
+        // Restores normal time and clears the pause state, so the game runs again after closing the
+        // menu and the next Escape pauses.
         Time.timeScale = 1;
+        GameManager.GameIsPause = false;
         ESCMenu.SetActive(false);
     }
 

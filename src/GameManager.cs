@@ -13,8 +13,7 @@ using UnityEngine.SceneManagement;
     public AudioSource open;
     public AudioSource close;
     /// <summary>
-    /// Static, so the value carries over a scene reload; the retry buttons load scenes without
-    /// clearing it.
+    /// Static, so the value carries over a scene reload; Start clears it when the level is entered.
     /// </summary>
     public static bool GameIsPause = false;
 
@@ -22,6 +21,9 @@ using UnityEngine.SceneManagement;
     public GameObject StoryCanvas;
     void Start()
     {
+        // A scene can be loaded from the pause menu, so the level starts unpaused.
+        GameIsPause = false;
+        Time.timeScale = 1;
         StoryCanvas.SetActive(true);
     }
     void Update()
