@@ -49,8 +49,9 @@ namespace UnityEngine
         public static GameObject Find(string name) => objects.FirstOrDefault(o => o.name == name);
 
         /// <summary>The scripts on shown objects.</summary>
-        public static MonoBehaviour[] Scripts() =>
-            objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().ToArray();
+        public static MonoBehaviour[] Scripts() => Shown<MonoBehaviour>();
+
+        internal static T[] Shown<T>() => objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().ToArray();
 
         /// <summary>Puts the key down now and lets it up after the given seconds of frames.</summary>
         public static void Hold(KeyCode key, float seconds)

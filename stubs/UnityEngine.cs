@@ -12,8 +12,7 @@ namespace UnityEngine
     {
         public static void Destroy(Object obj, float t) => Host.destroys.Add((obj as GameObject, Host.time + t));
 
-        public static T FindObjectOfType<T>() where T : Component =>
-            Host.objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Component => Host.Shown<T>().FirstOrDefault();
     }
 
     public class GameObject : Object
