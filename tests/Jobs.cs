@@ -4,8 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of ../shared/jobs.md, played through the start as a player types it, then the
-// rules the jobs rest on. The engine stand-in is static, so the tests of this class run one by one.
+// One test for each thing the game does, played through the start as a player types it, then the
+// rules these rest on. The engine stand-in is static, so the tests of this class run one by one.
 public class Jobs
 {
     readonly StringWriter log = new StringWriter();
